@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.Video;
+
+public class RenderTexturePlayback : MonoBehaviour {
+
+}
