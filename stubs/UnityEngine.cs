@@ -473,14 +473,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Run(float seconds, float deltaTime = 1f / 60f)
-		{
-			for (float t = 0f; t < seconds; t += deltaTime)
-			{
-				Step(deltaTime);
-			}
-		}
-
 		/// <summary>
 		/// Clears every object, scene, key, setting and the framework's state.
 		/// </summary>
