@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using AC;
 using Ralvanor;
 using UnityEngine;
@@ -22,6 +23,7 @@ public class StartTests : GameTest
 		Assert.NotNull(GameObject.Find("GameManager"));
 		Assert.Null(GameObject.Find("OnStartGame"));
 		Assert.Equal("NormalPointer", KickStarter.cursorManager.pointerIcon.texture.name);
+		Assert.NotNull(typeof(MenuManager).GetField("textures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 		Assert.Equal("inventory_box_expanded_switch", Menu("Inventaire").backgroundTexture.name);
 		Assert.Equal("subtitles-background_switch", Menu("Conversation").backgroundTexture.name);
 		Text notes = new GameObject("NotesText").AddComponent<Text>();
