@@ -16,8 +16,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target is Component c ? c.gameObject : target as GameObject;
-			go.persistent = true;
+			((GameObject)target).persistent = true;
 		}
 
 		/// <summary>

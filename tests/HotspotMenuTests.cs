@@ -115,10 +115,9 @@ public class HotspotMenuTests : GameTest
 		Assert.Equal("NotesMove1", notes.backgroundTexture.name);
 		Assert.Equal("NotesMove1", off.highlightTexture.name);
 		Assert.True(SpinWait.SpinUntil(() => notes.backgroundTexture.name == "NotesMove2", 1000));
-		Assert.True(SpinWait.SpinUntil(() => notes.highlightTexture.name == "NotesOn", 5000));
+		Assert.True(SpinWait.SpinUntil(() => off.backgroundTexture.name == "NotesDisconnected", 5000));
 		Assert.Equal("NotesOn", notes.highlightTexture.name);
 		Assert.Equal("NotesOff", notes.backgroundTexture.name);
-		Assert.Equal("NotesDisconnected", off.backgroundTexture.name);
 	}
 
 	[Fact]
