@@ -101,19 +101,9 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		private GameObject owner;
+		public GameObject gameObject { get; internal set; }
 
-		public GameObject gameObject
-		{
-			get { return owner; }
-			internal set { owner = value; }
-		}
-
-		public override string name
-		{
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
-		}
+		public override string name => gameObject.name;
 
 		public Transform transform => gameObject.transform;
 
