@@ -107,7 +107,7 @@ public class StartTests : GameTest
 		ActionListAsset finished = ScriptableObject.CreateInstance<ActionListAsset>();
 		Set(start, "actionListRunning", running);
 		Set(start, "actionListFinished", finished);
-		string file = Path.Combine(Application.persistentDataPath, "0_TheSundew_save");
+		string file = Path.Combine(Application.persistentDataPath, "0_" + Constants.SAVE_FILE);
 
 		Until(299f, 0.5f);
 		Assert.Empty(SaveSystem.saves);

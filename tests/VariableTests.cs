@@ -63,7 +63,7 @@ public class VariableTests : GameTest
 		Notes.addReminder("1", Constants.NoteType.Memo);
 		VariableManager.saveVariables("2");
 		Assert.Equal("CursorEnabled=False|CursorPoint=True|MapAvailable=True|Map=Lab;Port|LVars=DoorOpen:s2_police_entrance:True|Note=2;1|Todo=3|Done=3|Memo=1|",
-			File.ReadAllText(Path.Combine(Application.persistentDataPath, "2_TheSundew_save")));
+			File.ReadAllText(Path.Combine(Application.persistentDataPath, "2_" + Constants.SAVE_FILE)));
 
 		Variables.setCursor(true);
 		Variables.setCursorPoint(false);
@@ -90,14 +90,14 @@ public class VariableTests : GameTest
 	{
 		VariableManager.saveVariables("3");
 		Assert.Equal("CursorEnabled=True|CursorPoint=False|MapAvailable=True|",
-			File.ReadAllText(Path.Combine(Application.persistentDataPath, "3_TheSundew_save")));
+			File.ReadAllText(Path.Combine(Application.persistentDataPath, "3_" + Constants.SAVE_FILE)));
 
 		Variables.setCursor(false);
 		VariableManager.loadVariables("4");
 		Assert.False(Variables.getCursor());
 
 		Variables.setMapHotspots(new List<string> { "Lab" });
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "4_TheSundew_save"), "MapAvailable=false|CursorPoint=yes|Unknown=1");
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "4_" + Constants.SAVE_FILE), "MapAvailable=false|CursorPoint=yes|Unknown=1");
 		VariableManager.loadVariables("4");
 		Assert.False(Variables.getMapAvailable());
 		Assert.False(Variables.getCursorPoint());
