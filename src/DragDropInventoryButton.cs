@@ -52,10 +52,9 @@ public class DragDropInventoryButton : MonoBehaviour, IPointerEnterHandler, IPoi
 					Menu inventoryMenu = PlayerMenus.GetMenuWithName("Inventaire");
 					MouseState mouseState = KickStarter.playerInput.GetMouseState();
 
-					// The side is chosen by comparing against half the monitor resolution, not the
-					// game window, so in a windowed game the split may not sit at the window's
-					// middle.
-					if(KickStarter.playerInput.GetMousePosition().x > Screen.currentResolution.width/2f)
+					// The side is chosen by comparing against half the game window's width, where
+					// the mouse position is measured.
+					if(KickStarter.playerInput.GetMousePosition().x > Screen.width/2f)
 					{
 						button = (MenuButton)PlayerMenus.GetElementWithName("Inventaire", "ShiftRight");
 					}

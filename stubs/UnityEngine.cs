@@ -334,14 +334,23 @@ namespace UnityEngine
 
 	public static class Screen
 	{
+		// The monitor's resolution; the game's own width is that of its window.
 		public static Resolution currentResolution;
+		public static int width;
 		public static Resolution[] resolutions = new Resolution[0];
 		// HOST: whether the last SetResolution asked for full screen.
 		public static bool fullScreen;
 
+		/// <summary>
+		/// Sizes the game's window; only full screen changes the monitor's resolution.
+		/// </summary>
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
-			currentResolution = new Resolution { width = width, height = height };
+			if (fullscreen)
+			{
+				currentResolution = new Resolution { width = width, height = height };
+			}
+			Screen.width = width;
 			fullScreen = fullscreen;
 		}
 	}
@@ -422,6 +431,7 @@ namespace UnityEngine
 		public static void SetDisplay(Resolution current, params Resolution[] offered)
 		{
 			Screen.currentResolution = current;
+			Screen.width = current.width;
 			Screen.resolutions = offered;
 		}
 
@@ -476,6 +486,7 @@ namespace UnityEngine
 			Time.time = 0f;
 			Time.deltaTime = 0f;
 			Screen.currentResolution = default(Resolution);
+			Screen.width = 0;
 			Screen.resolutions = new Resolution[0];
 			Screen.fullScreen = false;
 			Cursor.lockState = CursorLockMode.None;

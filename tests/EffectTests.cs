@@ -129,4 +129,13 @@ public class EffectTests : GameTest
 		Until(4f, 0.125f);
 		Assert.Equal(1, Clicks("ShiftLeft"));
 	}
+
+	[Fact]
+	public void PagingSidesSplitTheGameWindowNotTheMonitor()
+	{
+		Screen.SetResolution(800, 600, false);
+		Dragging(500f);
+		Until(0.5f, 0.125f);
+		Assert.Equal(1, Clicks("ShiftRight"));
+	}
 }
