@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using AC;
 using Ralvanor;
 using UnityEngine;
@@ -35,6 +37,16 @@ public class NotesMapTests : GameTest
 		Assert.False(notes.enabled);
 		Assert.False(memo.enabled);
 		Assert.False(GameObject.Find("notes-bg").GetComponent<Hotspot>().IsOn());
+	}
+
+	[Fact]
+	public void NotebookKeepsTheSavedOrderPastAHundredEntries()
+	{
+		Notes.LoadResources();
+		Text notes = Box("NotesText");
+		Notes.addReminder(string.Join(";", Enumerable.Range(1000, 101)) + ";2;1", Constants.NoteType.Note);
+		Assert.True(Task.Run(Notes.showNotes).Wait(5000));
+		Assert.Equal("Someone was on the roof.\r\nThe light kept flashing.\r\n\r\nThe intercom rang in the middle of the night.\r\n\r\n", notes.text);
 	}
 
 	[Fact]

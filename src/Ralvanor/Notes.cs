@@ -180,8 +180,8 @@ namespace Ralvanor
             List<Hashtable> sortedList = new List<Hashtable>();
 
             int current = 0;
-            // 100 is the sentinel start; an order of 100 or more is never picked as the minimum.
-            int min = 100;
+            // int.MaxValue is the sentinel start, above any order a saved list can give.
+            int min = int.MaxValue;
             bool hasData = true;
             Hashtable temp = new Hashtable();
 
@@ -225,7 +225,7 @@ namespace Ralvanor
                     listToSort.Remove(temp);
                 }
                 temp = null;
-                min = 100;
+                min = int.MaxValue;
             }
 
             return sortedList;
