@@ -26,6 +26,8 @@ public class VariableTests : GameTest
 		Assert.Equal("a;b;c", Value(40));
 		VariableManager.removeValuesFromGlobalVariable(40, "A;c");
 		Assert.Equal("b", Value(40));
+		VariableManager.removeValuesFromGlobalVariable(40, "");
+		Assert.Equal("b", Value(40));
 		VariableManager.removeValuesFromGlobalVariable(40, "b");
 		Assert.Equal("", Value(40));
 	}
@@ -40,6 +42,9 @@ public class VariableTests : GameTest
 		Assert.Null(VariableManager.getListAfterRemove("1", new List<int> { 1 }));
 		Assert.Equal(new List<string> { "Port" }, VariableManager.getListToAdd("Lab;Port", new List<string> { "Lab" }));
 		Assert.Equal(new List<string> { "Lab" }, VariableManager.getListAfterRemove("Port", new List<string> { "Lab", "Port" }));
+		Assert.Null(VariableManager.getListToAdd("", new List<int> { 1 }));
+		Assert.Equal(new List<string> { "Lab" }, VariableManager.getListToAdd("Lab", (List<string>)null));
+		Assert.Equal(new List<string> { "Lab" }, VariableManager.getListAfterRemove("", new List<string> { "Lab" }));
 	}
 
 	[Fact]
@@ -86,18 +91,24 @@ public class VariableTests : GameTest
 	}
 
 	[Fact]
-	public void SaveFileDefaultsAndAMissingFileKeepTheState()
+	public void SaveFileDefaultsEmptyTheListsAndAMissingFileKeepsTheState()
 	{
 		VariableManager.saveVariables("3");
 		Assert.Equal("CursorEnabled=True|CursorPoint=False|MapAvailable=True|",
 			File.ReadAllText(Path.Combine(Application.persistentDataPath, "3_" + Constants.SAVE_FILE)));
+		Variables.setMapHotspots(new List<string> { "Lab" });
+		Variables.activateLocalVariable("DoorOpen", "s2_police_entrance", "True");
+		Notes.addReminder("1", Constants.NoteType.Todo);
+		VariableManager.loadVariables("3");
+		Assert.True(Variables.isMapHotspotsEmpty());
+		Assert.Empty(Variables.LVarToActivate);
+		Assert.True(Notes.isEmpty());
 
 		Variables.setCursor(false);
 		VariableManager.loadVariables("4");
 		Assert.False(Variables.getCursor());
 
-		Variables.setMapHotspots(new List<string> { "Lab" });
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "4_" + Constants.SAVE_FILE), "MapAvailable=false|CursorPoint=yes|Unknown=1");
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "4_" + Constants.SAVE_FILE), "MapAvailable=false|Map=Lab|CursorPoint=yes|Unknown=1");
 		VariableManager.loadVariables("4");
 		Assert.False(Variables.getMapAvailable());
 		Assert.False(Variables.getCursorPoint());

@@ -81,9 +81,8 @@ namespace Ralvanor
 				
 				if(isToAdd)
 				{
-					// An empty string gives null from getListOfInteger, and the foreach then
-					// throws.
-					listOfIntegersToFill = getListOfInteger(valuesToManage);
+					// An empty string gives null from getListOfInteger: nothing to add.
+					listOfIntegersToFill = getListOfInteger(valuesToManage) ?? new List<int>();
 					listOfIntegersToAdd = existingList;
 				}
 				else
@@ -128,7 +127,7 @@ namespace Ralvanor
 				
 				if(isToAdd)
 				{
-					listOfStringsToFill = getList(valuesToManage);
+					listOfStringsToFill = getList(valuesToManage) ?? new List<string>();
 					listOfStringsToAdd = existingList;
 				}
 				else
@@ -139,7 +138,7 @@ namespace Ralvanor
 				
 				foreach(string varId in listOfStringsToFill)
 				{
-					if(!listOfStringsToAdd.Contains(varId))
+					if(listOfStringsToAdd == null || !listOfStringsToAdd.Contains(varId))
 					{
 						listOfStringsToReturn.Add(varId);
 					}
@@ -238,7 +237,7 @@ namespace Ralvanor
 			{
 				foreach(string value in availableValuesList)
 				{
-					if(!listOfValues.Contains(value, System.StringComparer.OrdinalIgnoreCase))
+					if(listOfValues == null || !listOfValues.Contains(value, System.StringComparer.OrdinalIgnoreCase))
 					{
 						stringToReturn = stringToReturn+value+";";
 					}
@@ -451,6 +450,13 @@ namespace Ralvanor
 				
 				if(variablesString != "")
 				{
+					// Empty sections are left out of the file, so the lists they fill start empty.
+					Variables.setMapHotspots(null);
+					Variables.LVarToActivate.Clear();
+					Notes.clearNotes();
+					Notes.clearTodo();
+					Notes.clearMemo();
+					
 					if(variablesString.Substring(variablesString.Length - 1) == '|'.ToString())
 					{
 						variablesString = variablesString.Substring(0, variablesString.Length -1);
