@@ -111,8 +111,8 @@ public class RepeatedChange : MonoBehaviour
 	{
 
 		// upDone makes the upward move happen once per 0.2 s window, however many frames fall in
-		// it.
-		if(Time.time-oldTime >= timeLapse && Time.time-oldTime < timeLapse+0.2f )
+		// it; a frame that skips the window still moves up before the next one moves down.
+		if(Time.time-oldTime >= timeLapse && (Time.time-oldTime < timeLapse+0.2f || !upDone))
 		{
 			if(!upDone)
 			{

@@ -11,12 +11,6 @@ namespace Ralvanor
     public class MenuManager : MonoBehaviour
     {
         /// <summary>
-        /// Shared by every animateMenuIcon call; concurrent animations of different icons overwrite
-        /// each other's frames.
-        /// </summary>
-        private static Texture2D textureMenuMove1;
-        private static Texture2D textureMenuMove2;
-        /// <summary>
         /// Indexed first by menu (NOTES, INTERCOM, MAP), then by the per-menu slot constants below.
         /// Null until LoadTextures runs.
         /// </summary>
@@ -339,13 +333,15 @@ namespace Ralvanor
         /// @params the menu's title to animate
         public static async void animateMenuIcon(string menuName)
         {
-            // Placeholders so unused slots are non-null; the Notes and Map branches leave NoData
-            // and Virtual as these detached instances, and the loops and final assignment then
-            // only touch them.
-            MenuElement menuIcon_On = ScriptableObject.CreateInstance<MenuElement>();
-            MenuElement menuIcon_Off = ScriptableObject.CreateInstance<MenuElement>();
-            MenuElement menuIcon_NoData = ScriptableObject.CreateInstance<MenuElement>();
-            MenuElement menuIcon_Virtual = ScriptableObject.CreateInstance<MenuElement>();
+            // Each call keeps its own frames, so icons animated at the same time do not swap them.
+            Texture2D textureMenuMove1 = null;
+            Texture2D textureMenuMove2 = null;
+            // The Notes and Map branches leave NoData and Virtual null, which the loops skip and
+            // the final assignment does not touch.
+            MenuElement menuIcon_On = null;
+            MenuElement menuIcon_Off = null;
+            MenuElement menuIcon_NoData = null;
+            MenuElement menuIcon_Virtual = null;
 
             // Requires LoadTextures to have run, or textures is null and this throws.
             if (menuName == "Notes Icon")
