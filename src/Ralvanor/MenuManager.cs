@@ -253,7 +253,7 @@ namespace Ralvanor
 
             // Sets global integer variable 3 to 1; the final argument asks Adventure Creator to
             // sync the value.
-            GlobalVariables.SetIntegerValue(3, 1, true);
+            GlobalVariables.SetIntegerValue(Constants.SPACE_INVADER_TOTAL, 1, true);
         }
 
         /// Shows or hides the Kuretake markers menu, with its matching background

@@ -285,7 +285,7 @@ namespace Ralvanor
         private static string getEmptyText()
         {
             // GlobalVariables CS 025
-            return GlobalVariables.GetStringValue(25, false, Options.GetLanguage());
+            return GlobalVariables.GetStringValue(Constants.NOTES_EMPTY_TEXT, false, Options.GetLanguage());
         }
 
         /// Parse the message

@@ -65,7 +65,7 @@ namespace Ralvanor
 
 
             // Shortcut to change text boxes for switch
-            if (GlobalVariables.GetBooleanValue(52, true))
+            if (GlobalVariables.GetBooleanValue(Constants.BUILD_SWITCH, true))
             {
                 MenuManager.setSwitchTextures();
             }

@@ -26,7 +26,7 @@ namespace Ralvanor{
 		{
             QualitySettings.vSyncCount = 0;
             // Update puts this back to 90 every frame if anything else changes it.
-            Application.targetFrameRate = 90;
+            Application.targetFrameRate = Constants.FPS_TARGET;
 			
 			Scene scene = SceneManager.GetActiveScene();
 			sceneName = scene.name;
@@ -51,7 +51,7 @@ namespace Ralvanor{
 			// Seeds the delta used by the autosave timer so the first Update does not add the
 			// whole time since startup.
 			oldTime = Time.time;
-			bool demoMode = GlobalVariables.GetBooleanValue(23);
+			bool demoMode = GlobalVariables.GetBooleanValue(Constants.DEMO_MODE);
 			if(demoMode == true)
 			{
 				MenuManager.switchMenuForDemo();
@@ -64,13 +64,13 @@ namespace Ralvanor{
 		{
             // Reasserts the frame cap each frame, because other code can change targetFrameRate
             // after Awake.
-            if (Application.targetFrameRate != 90)
+            if (Application.targetFrameRate != Constants.FPS_TARGET)
             {
-                Application.targetFrameRate = 90;
+                Application.targetFrameRate = Constants.FPS_TARGET;
             }
 
-            bool isAutosaveMode = GlobalVariables.GetBooleanValue(10);
-            bool isPlayerControl = GlobalVariables.GetBooleanValue(1);
+            bool isAutosaveMode = GlobalVariables.GetBooleanValue(Constants.AUTOSAVE_ID);
+            bool isPlayerControl = GlobalVariables.GetBooleanValue(Constants.CUTSCENE_RUNNING);
             float newTime = Time.time;
             // Autosave only counts time in scenes whose name starts with "s" but not "s0_", and
             // only while global variable 1 is false. Names shorter than three characters make
@@ -125,7 +125,7 @@ namespace Ralvanor{
 		/// </summary>
 		private void skipIntro()
 		{
-			GlobalVariables.SetBooleanValue(30, true);
+			GlobalVariables.SetBooleanValue(Constants.SKIP_INTRO, true);
 			AdvGame.RunActionListAsset((ActionListAsset)Resources.Load("Magnify_Closing_Button_OnClick"));
 			SceneManager.LoadScene(3);
 			KickStarter.stateHandler.GetMusicEngine().StopAll(0, false);
@@ -140,7 +140,7 @@ namespace Ralvanor{
 		/// </summary>
 		private void InitScene()
 		{
-			GlobalVariables.GetBooleanValue(7, true);
+			GlobalVariables.GetBooleanValue(Constants.DEBUG_ON, true);
 			Map.disableMapHotspots();
             HotspotManager.disableGUIHotspots();
             GameObjectManager.hidePersistingObjects();
@@ -178,13 +178,13 @@ namespace Ralvanor{
 		/// </summary>
 		private void InitAutosave()
 		{
-			bool isAutosaveMode = GlobalVariables.GetBooleanValue(10);
+			bool isAutosaveMode = GlobalVariables.GetBooleanValue(Constants.AUTOSAVE_ID);
 			if(isAutosaveMode)
 			{
 				actionListRunning = (ActionListAsset)Resources.Load("Autosave_Running");
 				actionListFinished = (ActionListAsset)Resources.Load("Autosave_Finished");
-				delayBetweenAutosaves = 300f;
-				discardDelay = 6.0f;
+				delayBetweenAutosaves = Constants.AUTOSAVE_DELAY * Constants.SEC_TO_MIN;
+				discardDelay = Constants.DISCARD_AUTOSAVE;
 			}
 		}
 		/// <summary>

@@ -70,22 +70,22 @@ namespace Ralvanor
 				languageName = Options.GetLanguageName();
 				if(languageName == "Français")
 				{
-					Options.SetLanguage(2);
+					Options.SetLanguage(Constants.FRENCH);
 					gvarLanguage = "FR";
 				}
 				else if(languageName == "Deutsch")
 				{
-					Options.SetLanguage(3);
+					Options.SetLanguage(Constants.GERMAN);
 					gvarLanguage = "DE";
 				}
 				else if(languageName == "SP")
 				{
-					Options.SetLanguage(4);
+					Options.SetLanguage(Constants.SPANISH);
 					gvarLanguage = "SP";
 				}
 				else if(languageName == "English")
 				{
-					Options.SetLanguage(1);
+					Options.SetLanguage(Constants.ENGLISH);
 					gvarLanguage = "EN";
 				}
 				else
@@ -98,7 +98,7 @@ namespace Ralvanor
 				gvarLanguage = "EN";
 			}
 			
-			GlobalVariables.SetStringValue(11, gvarLanguage);
+			GlobalVariables.SetStringValue(Constants.LANGUAGE_ID, gvarLanguage);
 		}
 		
 		
@@ -106,27 +106,27 @@ namespace Ralvanor
 		{
 			// Global 11 holds the code saved by switchLanguageVariable; an unknown value is
 			// replaced with the current language name.
-			string previousLanguage = GlobalVariables.GetStringValue(11);
+			string previousLanguage = GlobalVariables.GetStringValue(Constants.LANGUAGE_ID);
 			if(previousLanguage == "FR")
 			{
-				Options.SetLanguage(2);
+				Options.SetLanguage(Constants.FRENCH);
 			}
 			else if(previousLanguage == "DE")
 			{
-				Options.SetLanguage(3);
+				Options.SetLanguage(Constants.GERMAN);
 			}
 			else if(previousLanguage == "SP")
 			{
-				Options.SetLanguage(4);
+				Options.SetLanguage(Constants.SPANISH);
 			}
 			else if(previousLanguage == "EN")
 			{
-				Options.SetLanguage(1);
+				Options.SetLanguage(Constants.ENGLISH);
 			}
 			else
 			{
 				string gvarLanguage = Options.GetLanguageName();
-				GlobalVariables.SetStringValue(11, gvarLanguage);
+				GlobalVariables.SetStringValue(Constants.LANGUAGE_ID, gvarLanguage);
 			}
 		}
 
