@@ -55,8 +55,7 @@ public class RepeatedChange : MonoBehaviour
 		}
 		else if(type == changeType.LightProblem)
 		{
-			GameObject light = gameObject;
-			lightToFlash = light.GetComponent<SpriteRenderer>();
+			lightToFlash = gameObject.GetComponent<SpriteRenderer>();
 		}
 		oldTime = Time.time;
 	}
@@ -180,7 +179,7 @@ public class RepeatedChange : MonoBehaviour
 		}
 		else if(move==moveType.Down)
 		{
-			objectToMove.gameObject.transform.position = objectToMove.transform.position + Vector3.down * changeSize;
+			objectToMove.transform.position = objectToMove.transform.position + Vector3.down * changeSize;
 		}
 	}
 }

@@ -124,14 +124,12 @@ namespace Ralvanor
             }
             // Afficher les elements
             string textToShow = "";
-            string cb = "";
             int k = 0;
             foreach(Hashtable h in RemiList)
             {
                 if (h != null)
                 {
-                    cb = getCheckBox(h);
-                    textToShow += cb;
+                    textToShow += getCheckBox(h);
                     if (type == Constants.NoteType.Memo)
                     {
                         textToShow += ("•  ");
@@ -311,7 +309,6 @@ namespace Ralvanor
             // On recupere les chaines de caractere depuis le .txt
             // et on les split selon les chariots retour
             string[] oneLineXelement = textFromFile.Split(newline, StringSplitOptions.RemoveEmptyEntries);
-            int i = 0;
             int isAdded = -1;
             char[] splitters = {';'};
             foreach (string s in oneLineXelement)
@@ -328,7 +325,6 @@ namespace Ralvanor
                     if (isAdded != -1)
                     {
                     	tempRemiList.Add(buildReminderHashtable(splittedString[0], splittedString[1], type, isAdded));
-                        i++;
                     }
                 }
             }

@@ -28,8 +28,7 @@ namespace Ralvanor{
             // Update puts this back to 90 every frame if anything else changes it.
             Application.targetFrameRate = Constants.FPS_TARGET;
 			
-			Scene scene = SceneManager.GetActiveScene();
-			sceneName = scene.name;
+			sceneName = SceneManager.GetActiveScene().name;
 			Debug.Log("OnStartScene:: scene="+sceneName);
 			
             InitScene();

@@ -11,7 +11,7 @@ namespace Ralvanor
 		public static float getScreenRatio()
 		{
 			// For example 1920/1080 gives 1.7777778.
-			return (float)Screen.currentResolution.width/(float)Screen.currentResolution.height;
+			return (float)Screen.currentResolution.width/Screen.currentResolution.height;
 		}
 		/// <summary>
 		/// Switches to full screen at the last listed resolution whose ratio exactly equals the
@@ -25,10 +25,10 @@ namespace Ralvanor
 			foreach(Resolution r in possibleResolutions)
 			{
 				Debug.Log("checked resolution: "+r);
-				Debug.Log("checked resolution: "+(float)r.width/(float)r.height);
+				Debug.Log("checked resolution: "+(float)r.width/r.height);
 				Debug.Log("checked resolution: "+1.7777778f);
 				
-				float constantWideScreenRatio = (float)r.width/(float)r.height;
+				float constantWideScreenRatio = (float)r.width/r.height;
 				
 				// Exact float equality: ratios such as 1366/768 (about 1.7786) do not match.
 				if(constantWideScreenRatio == 1.7777778f)

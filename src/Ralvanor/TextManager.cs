@@ -182,13 +182,12 @@ namespace Ralvanor
 		/// <summary>
 		/// Adds U+0336 after each char: "ab" becomes "a̶b̶".
 		/// </summary>
-		public static string strikeThrough(string worldToStrike)
+		public static string strikeThrough(string wordToStrike)
 		{
 			string text = "";
-			string stringToStrike = worldToStrike;
-			foreach (char c in stringToStrike)
+			foreach (char c in wordToStrike)
 			{
-				text = text +""+ c + "̶";
+				text = text + c + "̶";
 			}
 			
 			return text;
