@@ -115,11 +115,11 @@ namespace Ralvanor
         /// </summary>
         public static void hideHelp()
         {
-            GameObject anna = GameObject.Find("Help");
-            if (anna != null)
+            GameObject help = GameObject.Find("Help");
+            if (help != null)
             {
-                anna.GetComponent<Renderer>().enabled = true;
-                Hotspot hotspot = anna.GetComponent<Hotspot>();
+                help.GetComponent<Renderer>().enabled = true;
+                Hotspot hotspot = help.GetComponent<Hotspot>();
                 if (hotspot != null)
                 {
                     hotspot.TurnOn();

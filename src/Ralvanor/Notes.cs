@@ -116,16 +116,16 @@ namespace Ralvanor
         private static string getTextToShow(Constants.NoteType type)
         {
             // Recup la liste des element disponibles
-            List<Hashtable> RemiList = getListOfAvailableReminders(type);
+            List<Hashtable> reminderList = getListOfAvailableReminders(type);
             // Ordonner les éléments
             if (type == Constants.NoteType.Note)
             {
-                RemiList = sortList(RemiList);
+                reminderList = sortList(reminderList);
             }
             // Afficher les elements
             string textToShow = "";
             int k = 0;
-            foreach(Hashtable h in RemiList)
+            foreach(Hashtable h in reminderList)
             {
                 if (h != null)
                 {
@@ -291,7 +291,7 @@ namespace Ralvanor
         /// @return an analysis of the given note message
         private static List<Hashtable> getListOfAvailableReminders(Constants.NoteType type)
         {
-            List<Hashtable> tempRemiList = new List<Hashtable>();
+            List<Hashtable> reminderList = new List<Hashtable>();
             // Splitting on both characters with RemoveEmptyEntries handles CRLF and LF files alike
             // and drops blank lines.
             char[] newline = {'\r', '\n'};
@@ -308,10 +308,10 @@ namespace Ralvanor
 
             // On recupere les chaines de caractere depuis le .txt
             // et on les split selon les chariots retour
-            string[] oneLineXelement = textFromFile.Split(newline, StringSplitOptions.RemoveEmptyEntries);
-            int isAdded = -1;
+            string[] lines = textFromFile.Split(newline, StringSplitOptions.RemoveEmptyEntries);
+            int order = -1;
             char[] splitters = {';'};
-            foreach (string s in oneLineXelement)
+            foreach (string s in lines)
             {
                 // On split la chaine de caractere pour obtenir :
                 // un identifiant et le message a afficher
@@ -320,16 +320,16 @@ namespace Ralvanor
                 // Lines starting with '#' are comments in the source file.
                 if (s[0] != '#')
                 {
-                    isAdded = isAvailable(type, splittedString[0]);
+                    order = isAvailable(type, splittedString[0]);
 
-                    if (isAdded != -1)
+                    if (order != -1)
                     {
-                    	tempRemiList.Add(buildReminderHashtable(splittedString[0], splittedString[1], type, isAdded));
+                    	reminderList.Add(buildReminderHashtable(splittedString[0], splittedString[1], type, order));
                     }
                 }
             }
 
-            return tempRemiList;
+            return reminderList;
         }
 
         /// Formates the message of the notebook
@@ -475,22 +475,22 @@ namespace Ralvanor
         public static bool isEmpty()
         {
             // Done is not counted: done entries alone do not make the notebook non-empty.
-            int isNotEmpty = 0;
+            int entryCount = 0;
 
             if (Variables.Notes != null)
             {
-                isNotEmpty = isNotEmpty + Variables.Notes.Count();
+                entryCount = entryCount + Variables.Notes.Count();
             }
             if (Variables.Todo != null)
             {
-                isNotEmpty = isNotEmpty + Variables.Todo.Count();
+                entryCount = entryCount + Variables.Todo.Count();
             }
             if (Variables.Memos != null)
             {
-                isNotEmpty = isNotEmpty + Variables.Memos.Count();
+                entryCount = entryCount + Variables.Memos.Count();
             }
 
-            if (isNotEmpty == 0)
+            if (entryCount == 0)
             {
                 return true;
             }

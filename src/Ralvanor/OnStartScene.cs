@@ -69,12 +69,12 @@ namespace Ralvanor{
             }
 
             bool isAutosaveMode = GlobalVariables.GetBooleanValue(Constants.AUTOSAVE_ID);
-            bool isPlayerControl = GlobalVariables.GetBooleanValue(Constants.CUTSCENE_RUNNING);
+            bool isCutsceneRunning = GlobalVariables.GetBooleanValue(Constants.CUTSCENE_RUNNING);
             float newTime = Time.time;
             // Autosave only counts time in scenes whose name starts with "s" but not "s0_", and
             // only while global variable 1 is false. Names shorter than three characters make
             // Substring(0,3) throw.
-            if(isAutosaveMode && (sceneName.Substring(0,3) != "s0_") && (sceneName.Substring(0,1) == "s") &&(isPlayerControl == false))
+            if(isAutosaveMode && (sceneName.Substring(0,3) != "s0_") && (sceneName.Substring(0,1) == "s") &&(isCutsceneRunning == false))
             {
 	            // Time accumulates only while the condition holds, so paused stretches do not
 	            // count towards the 300 s interval.

@@ -28,10 +28,10 @@ namespace Ralvanor
 				Debug.Log("checked resolution: "+(float)r.width/r.height);
 				Debug.Log("checked resolution: "+1.7777778f);
 				
-				float constantWideScreenRatio = (float)r.width/r.height;
+				float ratio = (float)r.width/r.height;
 				
 				// Exact float equality: ratios such as 1366/768 (about 1.7786) do not match.
-				if(constantWideScreenRatio == 1.7777778f)
+				if(ratio == 1.7777778f)
 				{
 					supposedResolution = r;
 				}

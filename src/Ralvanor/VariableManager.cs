@@ -42,27 +42,27 @@ namespace Ralvanor
 		#endregion
 		
 		#region To get vars to remove in another list
-			public static List<int> getListAfterRemove(string valuesToAdd, List<int> existingList)
+			public static List<int> getListAfterRemove(string valuesToRemove, List<int> existingList)
 			{
-				List<int> listOfIntegersToAdd = manageList(valuesToAdd, existingList, false);
-				if( (listOfIntegersToAdd != null ) )
+				List<int> listOfIntegersLeft = manageList(valuesToRemove, existingList, false);
+				if( (listOfIntegersLeft != null ) )
 				{
-					if(listOfIntegersToAdd.Count > 0)
+					if(listOfIntegersLeft.Count > 0)
 					{
-						return listOfIntegersToAdd;
+						return listOfIntegersLeft;
 					}
 					return null;
 				}
 				return null;
 			}
-			public static List<string> getListAfterRemove(string valuesToAdd, List<string> existingList)
+			public static List<string> getListAfterRemove(string valuesToRemove, List<string> existingList)
 			{
-				List<string> listOfStringsToAdd = manageList(valuesToAdd, existingList, false);
-				if( (listOfStringsToAdd != null ) )
+				List<string> listOfStringsLeft = manageList(valuesToRemove, existingList, false);
+				if( (listOfStringsLeft != null ) )
 				{
-					if(listOfStringsToAdd.Count > 0)
+					if(listOfStringsLeft.Count > 0)
 					{
-						return listOfStringsToAdd;
+						return listOfStringsLeft;
 					}
 					return null;
 				}
@@ -75,27 +75,27 @@ namespace Ralvanor
 			/// </summary>
 			public static List<int> manageList(string valuesToManage, List<int> existingList, bool isToAdd)
 			{
-				List<int> listOfIntegersToFill = new List<int>();
-				List<int> listOfIntegersToAdd = new List<int>();
+				List<int> listOfIntegersToCheck = new List<int>();
+				List<int> listOfIntegersToLeaveOut = new List<int>();
 				List<int> listOfIntegersToReturn = new List<int>();
 				
 				if(isToAdd)
 				{
 					// An empty string gives null from getListOfInteger: nothing to add.
-					listOfIntegersToFill = getListOfInteger(valuesToManage) ?? new List<int>();
-					listOfIntegersToAdd = existingList;
+					listOfIntegersToCheck = getListOfInteger(valuesToManage) ?? new List<int>();
+					listOfIntegersToLeaveOut = existingList;
 				}
 				else
 				{
-					listOfIntegersToFill = existingList;
-					listOfIntegersToAdd = getListOfInteger(valuesToManage);
+					listOfIntegersToCheck = existingList;
+					listOfIntegersToLeaveOut = getListOfInteger(valuesToManage);
 				}
 				
-				if (listOfIntegersToAdd != null) 
+				if (listOfIntegersToLeaveOut != null) 
 				{
-					foreach (int varId in listOfIntegersToFill)
+					foreach (int varId in listOfIntegersToCheck)
 					{
-						if (!listOfIntegersToAdd.Contains (varId)) 
+						if (!listOfIntegersToLeaveOut.Contains (varId)) 
 						{
 							listOfIntegersToReturn.Add (varId);
 						}
@@ -103,7 +103,7 @@ namespace Ralvanor
 				}
 				else 
 				{
-					foreach (int varId in listOfIntegersToFill)
+					foreach (int varId in listOfIntegersToCheck)
 					{
 						listOfIntegersToReturn.Add (varId);
 					}
@@ -121,24 +121,24 @@ namespace Ralvanor
 			
 			public static List<string> manageList(string valuesToManage, List<string> existingList, bool isToAdd)
 			{
-				List<string> listOfStringsToFill = new List<string>();
-				List<string> listOfStringsToAdd = new List<string>();
+				List<string> listOfStringsToCheck = new List<string>();
+				List<string> listOfStringsToLeaveOut = new List<string>();
 				List<string> listOfStringsToReturn = new List<string>();
 				
 				if(isToAdd)
 				{
-					listOfStringsToFill = getList(valuesToManage) ?? new List<string>();
-					listOfStringsToAdd = existingList;
+					listOfStringsToCheck = getList(valuesToManage) ?? new List<string>();
+					listOfStringsToLeaveOut = existingList;
 				}
 				else
 				{
-					listOfStringsToFill = existingList;
-					listOfStringsToAdd = getList(valuesToManage);
+					listOfStringsToCheck = existingList;
+					listOfStringsToLeaveOut = getList(valuesToManage);
 				}
 				
-				foreach(string varId in listOfStringsToFill)
+				foreach(string varId in listOfStringsToCheck)
 				{
-					if(listOfStringsToAdd == null || !listOfStringsToAdd.Contains(varId))
+					if(listOfStringsToLeaveOut == null || !listOfStringsToLeaveOut.Contains(varId))
 					{
 						listOfStringsToReturn.Add(varId);
 					}
@@ -218,9 +218,9 @@ namespace Ralvanor
 			return stringToReturn;
 		}
 		
-		public static void removeValuesFromGlobalVariable(int globalVariableID, string valuesToAdd)
+		public static void removeValuesFromGlobalVariable(int globalVariableID, string valuesToRemove)
 		{
-			List<string> listOfValuesToDelete = VariableManager.getList(valuesToAdd);
+			List<string> listOfValuesToDelete = VariableManager.getList(valuesToRemove);
 			string fusedValues = VariableManager.removeValues(VariableManager.getAvailableValues(globalVariableID), listOfValuesToDelete);
 					
 			GlobalVariables.SetStringValue(globalVariableID, fusedValues);
@@ -502,10 +502,10 @@ namespace Ralvanor
 						}
 						else if(varName == "CursorEnabled")
 						{
-							bool tmpCursorEst = true;
+							bool tmpCursorEnabled = true;
 							if( currentVar.Substring(posEqualPlusOne, currentVar.Length - posEqualPlusOne).ToLower() == "false")
-								tmpCursorEst = false;
-							Variables.setCursor(tmpCursorEst);
+								tmpCursorEnabled = false;
+							Variables.setCursor(tmpCursorEnabled);
 						}
 						else if(varName == "CursorPoint")
 						{
